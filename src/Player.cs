@@ -1,0 +1,163 @@
+using UnityEngine;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// The flag accessors below read these components, so they are required on the same object.
+/// </summary>
+[RequireComponent (typeof (PlayerInput))]
+[RequireComponent (typeof (PlayerControl))]
+[RequireComponent (typeof (PlayerAction))]
+
+public class Player : MonoBehaviour 
+{
+	public static Player Instance { get; private set; }
+	void Awake()
+	{
+		Instance = this;
+	}
+	public LayerMask collisionLayer;
+	
+	public State state;
+	/// <summary>
+	/// Current checkpoint index, saved and restored by GameManager.
+	/// </summary>
+	public int i = 0;
+	public int consecutiveRespawns;
+	public int playerDeaths; 
+	public float coinTime = .5f;
+	
+	public float minSpeedX;
+	public float maxSpeedX = 20f;
+	public float minSpeedZ;
+	public float maxSpeedZ = 20f;
+	public float maxSpeed = 20f;
+	
+	public Rigidbody r;
+	
+	public GameObject roachGibs;
+	public GameObject bootVictim;
+	
+	public bool superMode = false;
+	public ParticleSystem invinciblePS;
+
+	public ParticleSystem hitPS;
+	public bool canStart;
+	
+	public enum State : int { Idle, Walk, Jump, Fall, Land, Slip, Grapple, Block, Yeah, Teleport, Death, Reverse, Spring, 
+								Introduction, Final, None, SquishMed, SquishSmall, Duck}
+	
+	void Start () 
+	{
+
+	}
+
+	void Update () 
+	{
+		checkMaxSpeed();
+		if(super())
+		{
+			ParticleSystem.EmissionModule emission = invinciblePS.emission;
+			if(!emission.enabled)
+			{
+			emission.enabled = true;
+			}
+		}
+		else
+		{
+			ParticleSystem.EmissionModule emission = invinciblePS.emission;
+			emission.enabled = false;
+		}
+	}
+
+	#region Player Flags
+
+		public bool Grounded()
+		{
+			return GetComponent<PlayerInput>().grounded;
+		}
+
+		public bool ReverseCheck()
+		{
+			return GetComponent<PlayerControl>().reverse;
+		}
+
+		public bool Roll()
+		{
+			return GetComponent<PlayerInput>().roll;
+		}
+
+		public bool Stuck()
+		{
+			return GetComponent<PlayerAction>().stuck;
+		}
+		
+		/// <summary>
+		/// True when input should be ignored: spring, death, teleport, grapple, or the game is
+		/// paused.
+		/// </summary>
+		public bool Disabled()
+		{
+			return GetComponent<Player>().state == State.Spring
+					|| GetComponent<Player>().state == State.Death
+					|| GetComponent<Player>().state == State.Teleport
+					|| GameManager.Instance.GameState == GameManager.State.Pause
+					|| GetComponent<Player>().state == State.Grapple
+					;
+		}
+		public bool super()
+		{
+			return superMode;
+		}
+	#endregion
+
+	/// <summary>
+	/// Clamps the x and z speeds separately to maxSpeed while keeping their sign; the y speed is
+	/// never limited, so falls are not capped. At maxSpeed 20, an x of -25 becomes -20.
+	/// </summary>
+	private void checkMaxSpeed()
+	{
+		if(Mathf.Abs((r.velocity.x)) > Mathf.Abs(maxSpeed))
+		{
+			r.velocity = new Vector3((r.velocity.x/Mathf.Abs(r.velocity.x))*Mathf.Abs(maxSpeed), r.velocity.y, r.velocity.z);
+		}
+
+		if(Mathf.Abs((r.velocity.z)) > Mathf.Abs(maxSpeed))
+		{
+			r.velocity = new Vector3(r.velocity.x, r.velocity.y, (r.velocity.z/Mathf.Abs(r.velocity.z))*Mathf.Abs(maxSpeed));
+		}
+	}
+
+	#region Coroutines
+	
+		/// <summary>
+		/// After half a second, swaps the ball child back to the model and re-enables PlayerAction.
+		/// </summary>
+		public IEnumerator RollingCancel()
+		{
+		yield return new WaitForSeconds(.5f);
+		GameObject Ball = transform.FindChild("BALL").gameObject;
+		GameObject Model = transform.FindChild("Model").gameObject;
+		GetComponent<PlayerControl>().BALL.enabled = false;
+		GetComponent<PlayerAction>().enabled = true;
+		Ball.SetActive(false);
+		Model.SetActive(true);
+		}
+
+	#endregion
+
+	/// <summary>
+	/// Copies the size and center from temp2 to the box collider on the rigidbody object.
+	/// </summary>
+	public void CheckCornerCase(RoundRectangleClass temp2)
+	{
+		r.GetComponent<BoxCollider>().size = new Vector3(temp2.boxColliderSize.x, temp2.boxColliderSize.y, temp2.boxColliderSize.z);
+		r.GetComponent<BoxCollider>().center = new Vector3(temp2.boxColliderCenter.x, temp2.boxColliderCenter.y, temp2.boxColliderCenter.z);
+	}
+
+	void OnCollisionEnter(Collision collisionInfo)
+	{
+	}
+
+}
