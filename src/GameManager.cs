@@ -350,7 +350,7 @@ public class GameManager : MonoBehaviour
 	/// <summary>
 	/// Pause is 0, the default value of the field before Start sets Play.
 	/// </summary>
-	public enum State : int { Pause = 0, Play, Respawn, Info, Minecart, Finish }
+	public enum State : int { Pause = 0, Play, Respawn, Info, Minecart, Finish, Start }
 
 	/// <summary>
 	/// Finds levels by number; returns null past either end of the list, which WaitLoadLevel then

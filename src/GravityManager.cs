@@ -512,7 +512,7 @@ public class GravityManager : MonoBehaviour
 			GravityCrown.Instance.SetPurple();
 			resetSlider=true;
 			
-			SocialManager.Instance.IncrementAchievement ("YOUR_ROTATE_ACHIEVEMENT_ID");
+			GameManager.Instance.IncrementAchievement("CgkItIbG_5QOEAIQNA");
 			
 			StartCoroutine(JustRotated_Coroutine());
 		}
@@ -533,7 +533,7 @@ public class GravityManager : MonoBehaviour
 			GravityCrown.Instance.SetPurple();
 			resetSlider=true;
 			
-			SocialManager.Instance.IncrementAchievement ("YOUR_ROTATE_ACHIEVEMENT_ID");
+			GameManager.Instance.IncrementAchievement("CgkItIbG_5QOEAIQNA");
 			
 			StartCoroutine(JustRotated_Coroutine());
 		}

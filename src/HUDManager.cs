@@ -89,6 +89,7 @@ public class HUDManager : MonoBehaviour
 	void Update ()
 	{
 		if(GameManager.Instance.GameState == GameManager.State.Start ||
+			GameManager.Instance.GameState == GameManager.State.Pause ||
 			GameManager.Instance.GameState == GameManager.State.Finish ||
 			GameManager.Instance.GameState == GameManager.State.Info ||
 			GameManager.Instance.GameState == GameManager.State.Respawn){

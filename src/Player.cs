@@ -44,13 +44,22 @@ public class Player : MonoBehaviour
 
 	public ParticleSystem hitPS;
 	public bool canStart;
+
+	public bool grounded;
+	public bool wasGrounded;
+	public bool gassed;
+	public bool smallCollider;
+	public bool canRotate;
+	public Minecart playerMinecart;
+	public AudioSource[] itemSounds;
+	private Vector3 savedVelocity;
 	
 	public enum State : int { Idle, Walk, Jump, Fall, Land, Slip, Grapple, Block, Yeah, Teleport, Death, Reverse, Spring, 
 								Introduction, Final, None, SquishMed, SquishSmall, Duck}
 	
 	void Start () 
 	{
-
+		GravityManager.Instance.GravityState += (state, newState) => GameManager.Instance.IncrementAchievement("CgkItIbG_5QOEAIQMQ");
 	}
 
 	void Update () 
@@ -158,6 +167,70 @@ public class Player : MonoBehaviour
 
 	void OnCollisionEnter(Collision collisionInfo)
 	{
+	}
+
+	public void ItemSound(int n)
+	{
+		itemSounds[n].Play();
+	}
+
+	public void SetFriction(float friction)
+	{
+		GravityManager.Instance.playerMaterial.dynamicFriction = friction;
+		GravityManager.Instance.playerMaterial.staticFriction = friction;
+	}
+
+	public void ChangeColliderSizeLarge(Vector3 size, Vector3 center)
+	{
+		r.GetComponent<BoxCollider>().size = size;
+		r.GetComponent<BoxCollider>().center = center;
+		smallCollider = false;
+	}
+
+	/// <summary>
+	/// Keeps the body's velocity and freezes it; LoadVelocity gives the velocity back.
+	/// </summary>
+	public void SaveVelocity()
+	{
+		savedVelocity = r.velocity;
+		r.velocity = Vector3.zero;
+		r.isKinematic = true;
+	}
+
+	public void LoadVelocity()
+	{
+		r.velocity = savedVelocity;
+	}
+
+	/// <summary>
+	/// Restores the level's saved stats, then moves to the checkpoint they name and sets the body
+	/// moving again.
+	/// </summary>
+	public void Reset()
+	{
+		i = GameManager.Instance.GetLevelStats(GameManager.Instance.currentLevel.number - 1);
+		transform.position = LevelManager.Instance.checkpoints[i].position;
+		r.isKinematic = false;
+		r.velocity = Vector3.zero;
+		state = State.Idle;
+	}
+
+	/// <summary>
+	/// The death tick saves the level stats; the respawn through GameManager.Reset follows after
+	/// a short wait.
+	/// </summary>
+	public void Die()
+	{
+		state = State.Death;
+		GameManager.Instance.GameState = GameManager.State.Respawn;
+		HUDManager.Instance.AddDeathTick();
+		StartCoroutine(Respawn_Co());
+	}
+
+	IEnumerator Respawn_Co()
+	{
+		yield return new WaitForSeconds(1);
+		GameManager.Instance.Reset();
 	}
 
 }

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PlayerAction : MonoBehaviour
+{
+	public bool stuck;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PlayerControl : MonoBehaviour
+{
+	public bool reverse;
+	public Collider BALL;
+}

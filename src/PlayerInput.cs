@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PlayerInput : MonoBehaviour
+{
+	public bool grounded;
+	public bool roll;
+}
