@@ -46,7 +46,20 @@ namespace UnityEngine
 		static void Call(Component component, string methodName, params object[] args)
 		{
 			MethodInfo method = component.GetType().GetMethod(methodName, AnyInstance, null, args.Select(a => a.GetType()).ToArray(), null);
-			method?.Invoke(component, args);
+			try
+			{
+				method?.Invoke(component, args);
+			}
+			catch (TargetInvocationException e)
+			{
+				Log(e.InnerException);
+			}
+		}
+
+		// As in Unity, a script's exception is logged and the frame goes on.
+		static void Log(Exception e)
+		{
+			Console.WriteLine("Exception: " + e.GetType().Name + ": " + e.Message);
 		}
 
 		// host: runs Awake on every component created since the last call, in creation order
@@ -111,8 +124,16 @@ namespace UnityEngine
 
 		static void Step(Routine routine)
 		{
-			if (!routine.body.MoveNext())
+			try
 			{
+				if (!routine.body.MoveNext())
+				{
+					return;
+				}
+			}
+			catch (Exception e)
+			{
+				Log(e);
 				return;
 			}
 			WaitForSeconds wait = routine.body.Current as WaitForSeconds;

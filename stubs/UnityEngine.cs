@@ -329,8 +329,7 @@ namespace UnityEngine
 
 		static float Degrees(double radians)
 		{
-			double degrees = Math.Round(radians * 180 / Math.PI, 4) % 360;
-			return (float)(degrees < 0 ? degrees + 360 : degrees);
+			return (float)((Math.Round(radians * 180 / Math.PI, 4) % 360 + 360) % 360);
 		}
 
 		public static Quaternion Inverse(Quaternion q)
