@@ -56,7 +56,10 @@ public static class GameScene
 
 		GravityManager gravity = Add<GravityManager>("GravityManager", scene);
 		gravity.gravityDirection = Quaternion.identity;
-		Add<HUDManager>("HUDManager", scene).gameObject.AddComponent<Renderer>();
+		// The HUD's Renderer is the health icon that HUDManager.HealthIcon and HealthIcon.Reset swap.
+		HUDManager hud = Add<HUDManager>("HUDManager", scene);
+		hud.gameObject.AddComponent<Renderer>().material.mainTexture = new Texture { name = "healthFull_TEX" };
+		scene.Add(hud.gameObject.AddComponent<HealthIcon>());
 		MenuManager menu = Add<MenuManager>("MenuManager", scene);
 		foreach (Panel.Type type in new[] { Panel.Type.HUD, Panel.Type.Loading })
 		{
@@ -66,7 +69,6 @@ public static class GameScene
 		}
 		Add<ScreenFadeInOut>("ScreenFadeInOut", scene).gameObject.AddComponent<Renderer>().material.color = Color.black;
 		Child(Add<GameCamera>("GameCamera", scene), "Camera");
-		Add<HealthIcon>("HealthIcon", scene).gameObject.AddComponent<Renderer>().material.mainTexture = new Texture { name = "healthFull_TEX" };
 		Add<SocialManager>("SocialManager", scene);
 		Add<CheatsManager>("CheatsManager", scene);
 		Child(Add<Info_BUTTON>("Info_BUTTON", scene), "Help").SetActive(false);

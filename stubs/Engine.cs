@@ -155,7 +155,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject gameObject in objects.Where(o => o.levelScene))
 			{
-				gameObject.destroyed = true;
+				gameObject.isDestroyed = true;
 			}
 			objects.RemoveAll(o => o.levelScene);
 			buildingLevel = true;
@@ -173,6 +173,7 @@ namespace UnityEngine
 		// host: empties the world so that a fresh scene can be built
 		public static void Clear()
 		{
+			objects.ForEach(o => o.isDestroyed = true);
 			objects.Clear();
 			toAwake.Clear();
 			started.Clear();

@@ -12,6 +12,31 @@ namespace UnityEngine
 	public class Object
 	{
 		public string name;
+
+		internal virtual bool destroyed { get { return false; } }
+
+		// As in Unity, an object whose GameObject was destroyed compares equal to null.
+		public static bool operator ==(Object a, Object b)
+		{
+			bool aNull = ReferenceEquals(a, null) || a.destroyed;
+			bool bNull = ReferenceEquals(b, null) || b.destroyed;
+			return aNull || bNull ? aNull && bNull : ReferenceEquals(a, b);
+		}
+
+		public static bool operator !=(Object a, Object b)
+		{
+			return !(a == b);
+		}
+
+		public override bool Equals(object other)
+		{
+			return other is Object && this == (Object)other;
+		}
+
+		public override int GetHashCode()
+		{
+			return base.GetHashCode();
+		}
 	}
 
 	public class GameObject : Object
@@ -19,7 +44,8 @@ namespace UnityEngine
 		public Transform transform;
 		internal readonly List<Component> components = new List<Component>();
 		internal bool levelScene;
-		internal bool destroyed;
+		internal bool isDestroyed;
+		internal override bool destroyed { get { return isDestroyed; } }
 		bool active = true;
 
 		public GameObject(string name)
@@ -73,6 +99,7 @@ namespace UnityEngine
 	{
 		public GameObject gameObject;
 		public Transform transform { get { return gameObject.transform; } }
+		internal override bool destroyed { get { return gameObject.destroyed; } }
 
 		public T GetComponent<T>()
 		{
