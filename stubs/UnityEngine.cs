@@ -498,20 +498,18 @@ namespace UnityEngine
 		public float length;
 	}
 
-	// Clips are blank stand-ins for the missing art: each has length 0.
+	// Clips are blank stand-ins for the missing art: each has length 0, so playing or rewinding one
+	// ends at once and shows nothing.
 	public class Animation : Behaviour
 	{
 		readonly Dictionary<string, AnimationState> clips = new Dictionary<string, AnimationState>();
-		public string clip;
 
 		public void Play(string animation)
 		{
-			clip = animation;
 		}
 
 		public void Rewind()
 		{
-			clip = null;
 		}
 
 		public AnimationState this[string animation]
