@@ -63,7 +63,8 @@ public static class Program
 			Engine.Frame();
 			break;
 		case "axis/3":
-			Input.SetAxis(words[1], float.Parse(words[2], Invariant));
+		case "axis/4":
+			Input.SetAxis(string.Join(" ", words, 1, words.Length - 2), float.Parse(words[words.Length - 1], Invariant));
 			break;
 		case "click/3":
 		case "click/4":
