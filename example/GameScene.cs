@@ -56,10 +56,6 @@ public static class GameScene
 
 		GravityManager gravity = Add<GravityManager>("GravityManager", scene);
 		gravity.gravityDirection = Quaternion.identity;
-		// The HUD's Renderer is the health icon that HUDManager.HealthIcon and HealthIcon.Reset swap.
-		HUDManager hud = Add<HUDManager>("HUDManager", scene);
-		hud.gameObject.AddComponent<Renderer>().material.mainTexture = new Texture { name = "healthFull_TEX" };
-		scene.Add(hud.gameObject.AddComponent<HealthIcon>());
 		MenuManager menu = Add<MenuManager>("MenuManager", scene);
 		foreach (Panel.Type type in new[] { Panel.Type.HUD, Panel.Type.Loading })
 		{
@@ -84,10 +80,15 @@ public static class GameScene
 	}
 
 	/// <summary>
-	/// The scene hook: a level scene holds its LevelManager, and the key level a KeyBox.
+	/// The scene hook: a level scene holds its HUD and LevelManager, and the key level a KeyBox.
 	/// </summary>
 	static void BuildLevel(string levelName)
 	{
+		// The HUD's Renderer is the health icon that HUDManager.HealthIcon and HealthIcon.Reset swap.
+		HUDManager hud = Add<HUDManager>("HUDManager", null);
+		hud.gameObject.AddComponent<Renderer>().material.mainTexture = new Texture { name = "healthFull_TEX" };
+		hud.gameObject.AddComponent<HealthIcon>();
+		Fill(hud);
 		LevelManager level = Add<LevelManager>(levelName, null);
 		level.goldTime = eggTimes[levelName][0];
 		level.silverTime = eggTimes[levelName][1];
@@ -120,7 +121,8 @@ public static class GameScene
 
 	/// <summary>
 	/// Gives every unset object field a blank placeholder named after the field; lists and arrays
-	/// get the size the code indexes. Placeholder GameObjects (UI groups, banners) start inactive.
+	/// get the size the code indexes. Placeholder GameObjects (UI groups, banners) and the award eggs
+	/// start inactive.
 	/// </summary>
 	static void Fill(MonoBehaviour behaviour)
 	{
@@ -167,6 +169,8 @@ public static class GameScene
 			placeholder.SetActive(name == "HUDScaler");
 			return placeholder;
 		}
+		// The award eggs start hidden: the clock shows one at a time.
+		placeholder.SetActive(!name.StartsWith("eggs["));
 		if (type == typeof(Transform))
 		{
 			return placeholder.transform;

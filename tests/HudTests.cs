@@ -58,6 +58,22 @@ public class HudTests : GameTest
 	}
 
 	[Fact]
+	public void ReenteredLevelGetsAFreshHudAtItsSavedTime()
+	{
+		Play(2);
+		Jump(45);
+		Player.Die();
+		Frames(31);
+		Game.MenuButtonPressed();
+		Game.LevelSelectButtonPressed();
+		Frames(40);
+		Game.LoadLevel(2);
+		Frames(60);
+		Egg(1);
+		Assert.InRange(Hud.awardBar.localScale.y, 0.4f, 0.6f);
+	}
+
+	[Fact]
 	public void DeathTicksShowCapAndSave()
 	{
 		Play(2);
@@ -78,6 +94,9 @@ public class HudTests : GameTest
 		Hud.UpdateDeathTicks();
 		Assert.True(Active("DeathTicks[1]"));
 		Assert.False(Active("DeathTicks[2]"));
+		Game.NextLevel();
+		Frames(2);
+		Assert.False(Active("DeathTicks[0]") || Active("DeathTicks[1]"));
 	}
 
 	[Fact]
@@ -132,6 +151,7 @@ public class HudTests : GameTest
 				Screen.height = s[1];
 				Screen.dpi = s[2];
 				Boot();
+				Frames(2);
 				Assert.Equal(s[3] / 100f, Hud.HUDScaler.transform.localScale.y);
 			}
 		}
