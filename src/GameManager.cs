@@ -285,7 +285,10 @@ public class GameManager : MonoBehaviour
 			HUDManager.Instance.SetHealthBar(1);
 			HUDManager.Instance.ResetBonus();
 			GameCamera.Instance.CameraShift(-30f,1);
+			GravityManager.Instance.SetGravityState(GravityManager.State.Negative);
+			GravityManager.Instance.SetRotation(Quaternion.identity);
 			GravityManager.Instance.SetGravityLevel(-1.5f);
+			GravityManager.Instance.resetSlider = true;
 			GravityManager.Instance.canRotate = false;
 			HealthIcon.Instance.Reset();
 			LevelManager.Instance.FadeMusic();

@@ -66,6 +66,7 @@ public class GravityManager : MonoBehaviour
 	{
 		//clamp mouse input on update
 		if(GameManager.Instance.GameState == GameManager.State.Respawn ||
+			GameManager.Instance.GameState == GameManager.State.Pause ||
 			GameManager.Instance.GameState == GameManager.State.Start ||
 			GameManager.Instance.GameState == GameManager.State.Finish ||
 			currentArea == 0) {

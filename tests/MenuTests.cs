@@ -42,8 +42,11 @@ public class MenuTests : GameTest
 		Assert.Equal(GameManager.State.Pause, Game.GameState);
 		Assert.Equal(0, Player.r.velocity.x);
 		Assert.True(Player.r.isKinematic);
+		Input.SetAxis("Mouse Y", 1);
 		Frames(30);
+		Input.SetAxis("Mouse Y", 0);
 		Assert.Equal(time, Hud.currentTime);
+		Assert.Equal(-1.5f, Gravity.level);
 		Input.Press("Menu");
 		Frames(1);
 		Assert.False(Game.MenuButton_grp.activeSelf);
@@ -101,7 +104,9 @@ public class MenuTests : GameTest
 		Frames(45);
 		Player.i = 2;
 		Hud.bonus1Got = true;
-		Gravity.SetGravityLevel(-2);
+		Gravity.SetGravityState(GravityManager.State.Positive);
+		Gravity.Rotate(Vector3.forward * 90);
+		Gravity.resetSlider = false;
 		AudioSource music = LevelManager.Instance.music;
 		Renderer cover = ScreenFadeInOut.Instance.GetComponent<Renderer>();
 		Assert.Equal(0, cover.material.color.a);
@@ -111,6 +116,9 @@ public class MenuTests : GameTest
 		Assert.Equal(2, Game.level1Checkpoint);
 		Assert.Equal(1, Game.level1Time);
 		Assert.Equal("-1.5G", Gravity.label.text);
+		Assert.Equal(GravityManager.State.Negative, Gravity.state);
+		Assert.Equal(Quaternion.identity, GameCamera.Instance.transform.rotation);
+		Assert.True(Gravity.resetSlider);
 		Frames(10);
 		Assert.True(cover.material.color.a > 0.3f);
 		Frames(30);
