@@ -407,8 +407,7 @@ public class GameManager : MonoBehaviour
 	public IEnumerator WaitLoadLevel(Level level)
 	{
 		yield return null;
-		AsyncOperation load = new AsyncOperation();
-		load = Application.LoadLevelAsync(level.name);
+		AsyncOperation load = Application.LoadLevelAsync(level.name);
 		
 		// Polls every 0.1 s; progress is a 0 to 1 fraction for the loading screen.
 		while(!load.isDone)
@@ -500,16 +499,12 @@ public class GameManager : MonoBehaviour
 	/// </summary>
 	public Level FindLevel(int level)
 	{
-		Level l = levels.Find(x => x.number == level);
-
-		return l;
+		return levels.Find(x => x.number == level);
 	}
 
 	public Level FindLevel(string level)
 	{
-		Level l = levels.Find(x => x.name == level);
-		
-		return l;
+		return levels.Find(x => x.name == level);
 	}
 
 	public void SetLevel()
@@ -538,7 +533,7 @@ public class GameManager : MonoBehaviour
 		case 1: 
 			level1Checkpoint = currentCheckpoint;
 			level1Time = savedTime;
-			level1Deaths = HUDManager.Instance.deaths;;
+			level1Deaths = HUDManager.Instance.deaths;
 			level1Bonus1 = HUDManager.Instance.bonus1Got;
 			level1Bonus2 = HUDManager.Instance.bonus2Got;
 			level1Bonus3 = HUDManager.Instance.bonus3Got;
@@ -546,7 +541,7 @@ public class GameManager : MonoBehaviour
 		case 2: 
 			level2Checkpoint = currentCheckpoint;
 			level2Time = savedTime;
-			level2Deaths = HUDManager.Instance.deaths;;
+			level2Deaths = HUDManager.Instance.deaths;
 			level2Bonus1 = HUDManager.Instance.bonus1Got;
 			level2Bonus2 = HUDManager.Instance.bonus2Got;
 			level2Bonus3 = HUDManager.Instance.bonus3Got;
@@ -554,7 +549,7 @@ public class GameManager : MonoBehaviour
 		case 3: 
 			level3Checkpoint = currentCheckpoint;
 			level3Time = savedTime;
-			level3Deaths = HUDManager.Instance.deaths;;
+			level3Deaths = HUDManager.Instance.deaths;
 			level3Bonus1 = HUDManager.Instance.bonus1Got;
 			level3Bonus2 = HUDManager.Instance.bonus2Got;
 			level3Bonus3 = HUDManager.Instance.bonus3Got;
@@ -562,7 +557,7 @@ public class GameManager : MonoBehaviour
 		case 4: 
 			level4Checkpoint = currentCheckpoint;
 			level4Time = savedTime;
-			level4Deaths = HUDManager.Instance.deaths;;
+			level4Deaths = HUDManager.Instance.deaths;
 			level4Bonus1 = HUDManager.Instance.bonus1Got;
 			level4Bonus2 = HUDManager.Instance.bonus2Got;
 			level4Bonus3 = HUDManager.Instance.bonus3Got;

@@ -86,9 +86,7 @@ public class GravityManager : MonoBehaviour
 		// C# % keeps the sign of the dividend, so at level -1.3 the modulus is -0.05. It is
 		// non-zero, so the level snaps rather than steps.
 		float modulus = level%incrementSize;
-		float x = Input.GetAxis("Mouse X");
-		float normalY = Input.GetAxis("Mouse Y");;
-		float y = normalY;
+		float normalY = Input.GetAxis("Mouse Y");
 		//clamp mouse input
 		if (normalY > 0.9f)
 		{
@@ -102,7 +100,7 @@ public class GravityManager : MonoBehaviour
 		// Cubing the clamped input makes small mouse motion fine and large motion coarse. At 0.9:
 		// 0.9^4 * 6 ≈ 3.94, then / 32 ≈ 0.12 level per frame. In zero gravity it is a third of
 		// that.
-		y = normalY * Mathf.Abs(normalY) * Mathf.Abs(normalY) * Mathf.Abs(normalY) * 6;
+		float y = normalY * Mathf.Abs(normalY) * Mathf.Abs(normalY) * Mathf.Abs(normalY) * 6;
 		
 		//if the zero gravity is on (yellow) we want it to be slower in movement increment
 		if (state == State.Zero)
@@ -110,8 +108,7 @@ public class GravityManager : MonoBehaviour
 			y /= 3f;
 		}
 		
-		Vector3 move = new Vector3(x, y, 0);
-		SetGravityLevel(level + (move.y/32));
+		SetGravityLevel(level + (y/32));
 
 		// The modulus was taken before the mouse adjustment above, so it can describe the previous
 		// level.
@@ -203,8 +200,7 @@ public class GravityManager : MonoBehaviour
 	{
 		// The level maps linearly into the current state's range. Positive 1.5 in 1..2 gives
 		// slider 0.5 and arrow 0. Arrow positions run from -4.05 to 4.05.
-		float newValue = RemapFloat(level, lowerLevel, upperLevel, 0, 1);
-		sliderValue = newValue;//set where to go to with Upper Level
+		sliderValue = RemapFloat(level, lowerLevel, upperLevel, 0, 1);//set where to go to with Upper Level
 		slider.value = sliderValue;
 		label.text = level.ToString("0.0") + "G";
 		
@@ -395,9 +391,7 @@ public class GravityManager : MonoBehaviour
 		// change.
 		if(Player.Instance.smallCollider)
 		{
-			Vector3 size = Vector3.one;
-			Vector3 center = Vector3.zero;
-			Player.Instance.ChangeColliderSizeLarge(size,center);
+			Player.Instance.ChangeColliderSizeLarge(Vector3.one, Vector3.zero);
 		}
 		
 		
@@ -440,11 +434,8 @@ public class GravityManager : MonoBehaviour
 
 	public void SetGravityLevelFromSlider (float newLevel)
 	{
-		float currentLevel = level;
-		currentLevel += newLevel/800;
-		
 		//add the x value to the current gravity amount
-		SetGravityLevel(currentLevel);
+		SetGravityLevel(level + newLevel/800);
 	}
 	
 	public void SetGravityLevelFromJoystick (float newLevel)
@@ -458,10 +449,6 @@ public class GravityManager : MonoBehaviour
 		else if (state == State.Positive)
 		{
 			value += 1.5f;
-		}
-		else
-		{
-			value += 0;
 		}
 		SetGravityLevel(value);
 	}
@@ -572,15 +559,13 @@ public class GravityManager : MonoBehaviour
 	public float ConvertSliderToGravity(float newSliderValue)
 	{
 		//this remaps value to 0 to earthGravity*level
-		float value = RemapFloat(sliderValue, 0f, 1f, earthGravity * lowerLevel, earthGravity * upperLevel); //Change these last two to the max/min of the gravity
-		return value;
+		return RemapFloat(sliderValue, 0f, 1f, earthGravity * lowerLevel, earthGravity * upperLevel); //Change these last two to the max/min of the gravity
 	}
 	
 	public float ConvertSliderToGravityLevel(float newSliderValue)
 	{
 		//this remaps value to 0 to earthGravity*level
-		float value = RemapFloat(sliderValue, 0f , 1f, lowerLevel, upperLevel); //Change these last two to the max/min of the gravity
-		return value;
+		return RemapFloat(sliderValue, 0f , 1f, lowerLevel, upperLevel); //Change these last two to the max/min of the gravity
 	}
 	
 	/// <summary>

@@ -74,8 +74,7 @@ public class HUDManager : MonoBehaviour
 		// ratio is below 1.5.
 		if (DpI > 5 && TargetAspectRatio < 1.5)
 		{
-			Vector3 newScale = new Vector3(0.88f, 0.88f, 0.88f);
-			HUDScaler.transform.localScale = newScale;
+			HUDScaler.transform.localScale = new Vector3(0.88f, 0.88f, 0.88f);
 		}
 
 		deaths = 0;
@@ -312,7 +311,7 @@ public class HUDManager : MonoBehaviour
 		foreach (Animation egg in eggs)
 		{
 			egg.gameObject.SetActive(false);
-			egg.gameObject.transform.localScale = new Vector3(1,1,1);
+			egg.gameObject.transform.localScale = Vector3.one;
 		}
 		eggs[0].gameObject.SetActive(true);
 		eggs[0].Rewind();

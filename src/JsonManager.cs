@@ -8,8 +8,7 @@ public static class JsonManager
 		LitJson.JsonWriter writer = new LitJson.JsonWriter();
 		writer.PrettyPrint = true;
 		LitJson.JsonMapper.ToJson(obj, writer);
-		string json = writer.ToString();	
-		return json;
+		return writer.ToString();
 	}
 
 	public static void WriteJson(string json, string file)

@@ -108,11 +108,11 @@ public class Player : MonoBehaviour
 		/// </summary>
 		public bool Disabled()
 		{
-			return GetComponent<Player>().state == State.Spring
-					|| GetComponent<Player>().state == State.Death
-					|| GetComponent<Player>().state == State.Teleport
+			return state == State.Spring
+					|| state == State.Death
+					|| state == State.Teleport
 					|| GameManager.Instance.GameState == GameManager.State.Pause
-					|| GetComponent<Player>().state == State.Grapple
+					|| state == State.Grapple
 					;
 		}
 		public bool super()
@@ -161,8 +161,8 @@ public class Player : MonoBehaviour
 	/// </summary>
 	public void CheckCornerCase(RoundRectangleClass temp2)
 	{
-		r.GetComponent<BoxCollider>().size = new Vector3(temp2.boxColliderSize.x, temp2.boxColliderSize.y, temp2.boxColliderSize.z);
-		r.GetComponent<BoxCollider>().center = new Vector3(temp2.boxColliderCenter.x, temp2.boxColliderCenter.y, temp2.boxColliderCenter.z);
+		r.GetComponent<BoxCollider>().size = temp2.boxColliderSize;
+		r.GetComponent<BoxCollider>().center = temp2.boxColliderCenter;
 	}
 
 	void OnCollisionEnter(Collision collisionInfo)
