@@ -264,7 +264,7 @@ public class GameManager : MonoBehaviour
 		{
 			// Current progress is stored before the scene changes; GetLevelStats(0) then falls
 			// into its default case and clears the live time and death count.
-			SaveLevelStats(Player.Instance.i, HUDManager.Instance.roundedTime);
+			SaveLevelStats(Player.Instance.checkpoint, HUDManager.Instance.roundedTime);
 			GetLevelStats(0);
 			AudioListener.pause = false;
 			Player.Instance.GetComponent<Rigidbody>().isKinematic = true;
@@ -278,7 +278,7 @@ public class GameManager : MonoBehaviour
 			}
 			ScreenFadeInOut.Instance.loadLevelNumber = 1;
 			ScreenFadeInOut.Instance.EndScene(0);
-			Player.Instance.i = 0;
+			Player.Instance.checkpoint = 0;
 			// 970, 980 and 990 are passed as the gold, silver and bronze times while on the menu.
 			HUDManager.Instance.SetLevelTime(970,980,990);
 			HUDManager.Instance.ResetDeathTicks();
@@ -580,7 +580,7 @@ public class GameManager : MonoBehaviour
 		{
 		case 1: 
 			checkpoint = level1Checkpoint;
-			Player.Instance.i = level1Checkpoint;
+			Player.Instance.checkpoint = level1Checkpoint;
 			HUDManager.Instance.currentTime = level1Time;
 			HUDManager.Instance.deaths = level1Deaths;
 			Player.Instance.playerDeaths = level1Deaths;
@@ -591,7 +591,7 @@ public class GameManager : MonoBehaviour
 			break;
 		case 2: 
 			checkpoint = level2Checkpoint;
-			Player.Instance.i = level2Checkpoint;
+			Player.Instance.checkpoint = level2Checkpoint;
 			HUDManager.Instance.currentTime = level2Time;
 			HUDManager.Instance.deaths = level2Deaths;
 			Player.Instance.playerDeaths = level2Deaths;
@@ -602,7 +602,7 @@ public class GameManager : MonoBehaviour
 			break;
 		case 3: 
 			checkpoint = level3Checkpoint;
-			Player.Instance.i = level3Checkpoint;
+			Player.Instance.checkpoint = level3Checkpoint;
 			HUDManager.Instance.currentTime = level3Time;
 			HUDManager.Instance.deaths = level3Deaths;
 			Player.Instance.playerDeaths = level3Deaths;
@@ -613,7 +613,7 @@ public class GameManager : MonoBehaviour
 			break;
 		case 4: 
 			checkpoint = level4Checkpoint;
-			Player.Instance.i = level4Checkpoint;
+			Player.Instance.checkpoint = level4Checkpoint;
 			HUDManager.Instance.currentTime = level4Time;
 			HUDManager.Instance.deaths = level4Deaths;
 			Player.Instance.playerDeaths = level4Deaths;
@@ -772,11 +772,12 @@ public class GameManager : MonoBehaviour
 
 	/// <summary>
 	/// bonusTotal counts each of the 12 level bonuses once across all runs, since a flag already
-	/// set never counts again. temp makes the achievement fire only on the call that reaches 12.
+	/// set never counts again. previousBonusTotal makes the achievement fire only on the call that
+	/// reaches 12.
 	/// </summary>
 	public void SetFinalBonus()
 	{
-		int temp = bonusTotal;
+		int previousBonusTotal = bonusTotal;
 		switch(currentLevel.number - 1)
 		{
 		case 1: 
@@ -851,7 +852,7 @@ public class GameManager : MonoBehaviour
 			break;
 		}
 
-		if(bonusTotal == 12 && temp < 12)
+		if(bonusTotal == 12 && previousBonusTotal < 12)
 		{
 			shouldShowCheatsBanner = true;
 			SocialManager.Instance.UnlockAchievement("CgkItIbG_5QOEAIQJQ");
@@ -1054,7 +1055,7 @@ public class GameManager : MonoBehaviour
 		// Level number 1 has no progress slot, so nothing is stored from it.
 		if(currentLevel.number > 1)
 		{
-			SaveLevelStats(Player.Instance.i, HUDManager.Instance.roundedTime);
+			SaveLevelStats(Player.Instance.checkpoint, HUDManager.Instance.roundedTime);
 		}
 		Save();
 		Application.Quit();

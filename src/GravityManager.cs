@@ -588,35 +588,35 @@ public class GravityManager : MonoBehaviour
 	/// Free play forces area 4. Area 1 or lower leaves only negative gravity. Area 2 adds positive.
 	/// Area 3 adds zero. Area 4 or higher also allows rotation.
 	/// </summary>
-	public void AreaCheck (int Area)
+	public void AreaCheck (int area)
 	{
 		if (freePlayEnabled)
 		{
-			Area = 4;
+			area = 4;
 			Player.Instance.canRotate = true;
 		}
 
 		EnableAllButtons(true);
 		// All buttons are re-enabled first, so each call starts from the full set and then removes
 		// buttons.
-		if (Area <= 1)
+		if (area <= 1)
 		{
 			EnableButton(State.Zero, false);
 			EnableButton(State.Positive, false);
 			Player.Instance.canRotate = false;
 		}
-		if (Area == 2)
+		if (area == 2)
 		{
 			EnableButton(State.Zero, false);
 			Player.Instance.canRotate = false;
 		}
-		if (Area >= 4)
+		if (area >= 4)
 		{
 			canRotate = true;
 			Player.Instance.canRotate = true;
 		}
 		
-		currentArea = Area;
+		currentArea = area;
 		// Area 0 hides the slider arrow, and Update then pins the level at -1.5.
 		if (currentArea > 0)
 		{

@@ -56,23 +56,23 @@ public class HUDManager : MonoBehaviour
 		
 		float width = Screen.width;
 		float height = Screen.height;
-		float DpI;
-		float TargetAspectRatio = 0;
+		float screenInches;
+		float aspectRatio;
 
 		if (width >= height)
 		{
-			DpI = Screen.width / Screen.dpi;
-			TargetAspectRatio = width/height;
+			screenInches = Screen.width / Screen.dpi;
+			aspectRatio = width/height;
 		}
 		else
 		{
-			DpI = Screen.height / Screen.dpi;
-			TargetAspectRatio = height/width;
+			screenInches = Screen.height / Screen.dpi;
+			aspectRatio = height/width;
 		}
 
 		// The HUD shrinks to 0.88 when the longer screen side is over 5 inches and the aspect
 		// ratio is below 1.5.
-		if (DpI > 5 && TargetAspectRatio < 1.5)
+		if (screenInches > 5 && aspectRatio < 1.5)
 		{
 			HUDScaler.transform.localScale = new Vector3(0.88f, 0.88f, 0.88f);
 		}
@@ -127,7 +127,7 @@ public class HUDManager : MonoBehaviour
 			deaths++;
 		}
 		
-		GameManager.Instance.SaveLevelStats(Player.Instance.i,roundedTime);
+		GameManager.Instance.SaveLevelStats(Player.Instance.checkpoint,roundedTime);
 	}
 
 	public void ResetDeathTicks()
@@ -156,7 +156,7 @@ public class HUDManager : MonoBehaviour
 		bronzeEggTime = bronzeTime;
 		// The timer and eggs reset only on a fresh start with no deaths and no checkpoint.
 		// Respawns keep the running clock.
-		if(Player.Instance.playerDeaths == 0  && Player.Instance.i == 0)
+		if(Player.Instance.playerDeaths == 0  && Player.Instance.checkpoint == 0)
 		{
 			currentTime = 0;
 			GoldAward();
@@ -187,16 +187,16 @@ public class HUDManager : MonoBehaviour
 			else if(awardState == AwardState.Silver)
 			{
 				fraction = 2f/3;
-				float tempTime = currentTime - goldEggTime;
-				float tempEggTime = silverEggTime - goldEggTime;
-				fraction -= (1f/3) / tempEggTime * tempTime;
+				float timeInStage = currentTime - goldEggTime;
+				float stageLength = silverEggTime - goldEggTime;
+				fraction -= (1f/3) / stageLength * timeInStage;
 			}
 			else if(awardState == AwardState.Bronze)
 			{
 				fraction = 1f/3;
-				float tempTime = currentTime - silverEggTime;
-				float tempEggTime = bronzeEggTime - silverEggTime;
-				fraction -= (1f/3) / tempEggTime * tempTime;
+				float timeInStage = currentTime - silverEggTime;
+				float stageLength = bronzeEggTime - silverEggTime;
+				fraction -= (1f/3) / stageLength * timeInStage;
 			}
 			else
 			{
@@ -205,7 +205,7 @@ public class HUDManager : MonoBehaviour
 		}
 	}
 
-	private float tempTime;
+	private float shownTime;
 	// Timer
 	public void UpdateTime()
 	{
@@ -224,7 +224,7 @@ public class HUDManager : MonoBehaviour
 		}
 		
 		// Dials and the bar update only once per whole second, when the rounded time changes.
-		if(roundedTime != tempTime)
+		if(roundedTime != shownTime)
 		{
 			string rounded = roundedTime.ToString("000");
 			if (roundedTime == 999)
@@ -289,7 +289,7 @@ public class HUDManager : MonoBehaviour
 				}
 			}
 
-			tempTime = roundedTime;
+			shownTime = roundedTime;
 			
 			// The bar is recomputed from the absolute time only once, after which per-second
 			// decrements take over.

@@ -16,9 +16,9 @@ public static class JsonManager
 		// The file name is appended without a separator, so it must begin with one. An existing
 		// file is overwritten.
 		string path = Application.dataPath+file;
-		StreamWriter sr = new StreamWriter(path);
-		sr.Write(json);
-		sr.Close();
+		StreamWriter sw = new StreamWriter(path);
+		sw.Write(json);
+		sw.Close();
 	}   
 	public static string ReadJson(string file)
 	{

@@ -23,7 +23,7 @@ public class Player : MonoBehaviour
 	/// <summary>
 	/// Current checkpoint index, saved and restored by GameManager.
 	/// </summary>
-	public int i = 0;
+	public int checkpoint = 0;
 	public int consecutiveRespawns;
 	public int playerDeaths; 
 	public float coinTime = .5f;
@@ -157,12 +157,12 @@ public class Player : MonoBehaviour
 	#endregion
 
 	/// <summary>
-	/// Copies the size and center from temp2 to the box collider on the rigidbody object.
+	/// Copies the size and center from roundRectangle to the box collider on the rigidbody object.
 	/// </summary>
-	public void CheckCornerCase(RoundRectangleClass temp2)
+	public void CheckCornerCase(RoundRectangleClass roundRectangle)
 	{
-		r.GetComponent<BoxCollider>().size = temp2.boxColliderSize;
-		r.GetComponent<BoxCollider>().center = temp2.boxColliderCenter;
+		r.GetComponent<BoxCollider>().size = roundRectangle.boxColliderSize;
+		r.GetComponent<BoxCollider>().center = roundRectangle.boxColliderCenter;
 	}
 
 	void OnCollisionEnter(Collision collisionInfo)
@@ -208,8 +208,8 @@ public class Player : MonoBehaviour
 	/// </summary>
 	public void Reset()
 	{
-		i = GameManager.Instance.GetLevelStats(GameManager.Instance.currentLevel.number - 1);
-		transform.position = LevelManager.Instance.checkpoints[i].position;
+		checkpoint = GameManager.Instance.GetLevelStats(GameManager.Instance.currentLevel.number - 1);
+		transform.position = LevelManager.Instance.checkpoints[checkpoint].position;
 		r.isKinematic = false;
 		r.velocity = Vector3.zero;
 		state = State.Idle;

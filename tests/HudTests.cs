@@ -47,10 +47,10 @@ public class HudTests : GameTest
 		Player.playerDeaths = 1;
 		Hud.SetLevelTime(30, 60, 90);
 		Player.playerDeaths = 0;
-		Player.i = 1;
+		Player.checkpoint = 1;
 		Hud.SetLevelTime(30, 60, 90);
 		Egg(3);
-		Player.i = 0;
+		Player.checkpoint = 0;
 		Hud.SetLevelTime(30, 60, 90);
 		Egg(0);
 		Assert.Equal(0, Hud.currentTime);

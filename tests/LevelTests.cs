@@ -104,7 +104,7 @@ public class LevelTests : GameTest
 	{
 		Play(2);
 		Frames(40);
-		Player.i = 1;
+		Player.checkpoint = 1;
 		Player.Die();
 		Assert.Equal(Player.State.Death, Player.state);
 		Assert.Equal(GameManager.State.Respawn, Game.GameState);
@@ -124,7 +124,7 @@ public class LevelTests : GameTest
 	{
 		Play(2);
 		Frames(60);
-		Player.i = 2;
+		Player.checkpoint = 2;
 		Hud.bonus1Got = true;
 		Player.Die();
 		Frames(31);
@@ -137,7 +137,7 @@ public class LevelTests : GameTest
 		Assert.False(Game.MenuButton_grp.activeSelf);
 		Frames(31);
 		Assert.Equal(LevelManager.Instance.checkpoints[0].position, Player.transform.position);
-		Assert.Equal(0, Player.i);
+		Assert.Equal(0, Player.checkpoint);
 		Assert.Equal(0, Game.level1Checkpoint);
 		Assert.Equal(0, Game.level1Deaths);
 		Assert.Equal(0, Hud.deaths);

@@ -102,7 +102,7 @@ public class MenuTests : GameTest
 	{
 		Play(2);
 		Frames(45);
-		Player.i = 2;
+		Player.checkpoint = 2;
 		Hud.bonus1Got = true;
 		Gravity.SetGravityState(GravityManager.State.Positive);
 		Gravity.Rotate(Vector3.forward * 90);
@@ -125,7 +125,7 @@ public class MenuTests : GameTest
 		Assert.Equal("LevelSelect", Application.loadedLevelName);
 		Assert.Equal(1, Game.currentLevel.number);
 		Assert.Equal(GameManager.State.Play, Game.GameState);
-		Assert.Equal(0, Player.i);
+		Assert.Equal(0, Player.checkpoint);
 		Assert.True(Hud.currentTime < 1);
 		Assert.False(Hud.bonus1Got);
 		Assert.False(music.isPlaying);

@@ -9,7 +9,7 @@ public class SaveTests : GameTest
 	{
 		Play(2);
 		Frames(45);
-		Player.i = 1;
+		Player.checkpoint = 1;
 		Assert.False(File.Exists(SaveFile));
 		Game.MenuButtonPressed();
 		Game.QuitButtonPressed();
