@@ -376,16 +376,12 @@ public class GameManager : MonoBehaviour
 
 	public void LoadLevel(int level)
 	{
-		Level levelObject = FindLevel(level);
-		
-		LoadLevel(levelObject);
+		LoadLevel(FindLevel(level));
 	}
 
 	public void LoadLevel(string level)
 	{
-		Level levelObject = FindLevel(level);
-		
-		LoadLevel(levelObject);
+		LoadLevel(FindLevel(level));
 	}
 
 	public void LoadLevel(Level level)
@@ -445,7 +441,7 @@ public class GameManager : MonoBehaviour
 		Player.Instance.Reset();
 		GravityManager.Instance.AreaCheck(AreaCheck(currentLevel.number));
 		GameCamera.Instance.CameraShift(-30f,1);
-		HUDManager.Instance.SetLevelNamePlate(Instance.Area);
+		HUDManager.Instance.SetLevelNamePlate(Area);
 		HUDManager.Instance.bonusCount = 0;
 		HUDManager.Instance.UpdateBonus();
 		if(resettingLevel)
